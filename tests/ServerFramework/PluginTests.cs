@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Galbenia.Web.Framework;
+using Galbenia.Web.Framework.Internal;
 using Xunit;
 
 namespace Tests.ServerFramework
@@ -17,6 +18,19 @@ namespace Tests.ServerFramework
         public string Greet(string name)
         {
             return Prefix + name;
+        }
+    }
+
+    public interface IPoliteGreeter : IGreeter
+    {
+        string Farewell(string name);
+    }
+
+    public class PoliteGreeter : Greeter, IPoliteGreeter
+    {
+        public string Farewell(string name)
+        {
+            return "Bye, " + name;
         }
     }
 
@@ -39,6 +53,16 @@ namespace Tests.ServerFramework
             IGreeter greeter = ObjectFactory.GetFacade<IGreeter>();
 
             Assert.Equal("Hello, Ann", greeter.Greet("Ann"));
+        }
+
+        [Fact]
+        public void AnAdvisedFacadesProxyCallsTheMethodsItsInterfaceInherits()
+        {
+            // The proxy that ObjectFactory wraps a facade with when advices are configured for it.
+            IPoliteGreeter proxy = new DynamicProxy().Create<IPoliteGreeter>(new PoliteGreeter { Prefix = "Hi, " });
+
+            Assert.Equal("Hi, Ann", proxy.Greet("Ann"));
+            Assert.Equal("Bye, Ann", proxy.Farewell("Ann"));
         }
     }
 }

@@ -86,12 +86,13 @@ namespace Galbenia.Web.Framework.Internal
 			interfaceList.Add(intfType);
 			interfaceList.AddRange(intfType.GetInterfaces());
 			
+			int methodIndex = 0;
 			for (int i = interfaceList.Count - 1; i >= 0; i--)
 			{
 				MethodInfo[] methodInfos = interfaceList[i].GetMethods();
 				
 				for (int j = 0; j < methodInfos.Length; j++)
-					CreateMethod(tb, methodInfos[j], j);
+					CreateMethod(tb, methodInfos[j], methodIndex++);
 			}
 
 			return tb.CreateType();

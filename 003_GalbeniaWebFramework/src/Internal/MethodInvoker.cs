@@ -18,9 +18,9 @@ namespace Galbenia.Web.Framework.Internal
             this.target = target;
         }
         /// <summary>
-        /// methodIndex indexes intfType.GetMethods(), so the proxy must number methods in that same
-        /// order. On an interface this array holds only its own declared methods, not inherited
-        /// ones.
+        /// methodIndex indexes the methods of intfType's base interfaces, last first, then its own,
+        /// the order in which the proxy numbers them (an interface's GetMethods() holds only its
+        /// own declared methods).
         /// </summary>
         object IMethodInvoker.Invoke(object proxy, int methodIndex, object[] args)
         {
@@ -52,7 +52,12 @@ namespace Galbenia.Web.Framework.Internal
                 {
                     if (!methodsCache.TryGetValue(intfType, out methods))
                     {
-                        methods = intfType.GetMethods();
+                        List<MethodInfo> list = new List<MethodInfo>();
+                        Type[] baseTypes = intfType.GetInterfaces();
+                        for (int i = baseTypes.Length - 1; i >= 0; i--)
+                            list.AddRange(baseTypes[i].GetMethods());
+                        list.AddRange(intfType.GetMethods());
+                        methods = list.ToArray();
                         methodsCache[intfType] = methods;
                     }
                 }
