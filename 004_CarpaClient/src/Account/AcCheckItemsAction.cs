@@ -59,12 +59,12 @@ namespace CarpaClient.Account
             action.Form.Ok += (sender1, e1) =>
             {                 
                 // On OK the chosen ids go into nids and the chosen full name into items on the
-                // same row object, so the grid shows the new binding.
+                // same row object, and the grid shows the new binding.
                 IHashObject selRow = action.Form.SaveData();
                 row["nids"] = selRow["nids"];
                 row["items"] = selRow["fullname"];
+                Form.grid.ModifySelectedRowData(row);
             };
-            Form.grid.ModifySelectedRowData(row);
         }
 
         public void doConfirm (object sender, EventArgs e)
