@@ -173,9 +173,9 @@ namespace CarpaClient.Account
             IHashObject row = this.Form.grid.SelectedRowData;
             if (row == null) return;
             PageAction OH = new EmployeeProfitReportForDetailAction();
-            // This is the pager's own parameter object, not a copy, so adding "etypeid" and the
-            // dates here also changes the main grid's later pages.
-            IHashObject QueryPara = this.Form.grid.Pager.QueryParams;
+            // A copy of the pager's parameters, so "etypeid" and the dates go only to the detail
+            // page and the main grid's later pages keep its own query.
+            IHashObject QueryPara = this.Form.grid.Pager.QueryParams.Clone();
             QueryPara["etypeid"] = row["etypeid"];
             QueryPara["startdate"] = this.Form.startdate.Value.ToString();
             QueryPara["enddate"] = this.Form.enddate.Value.ToString();
