@@ -185,11 +185,10 @@ namespace CarpaClient.Account
             data["notre"] = 1;
             // inputflag passes the current page type into the query dialog.
             data["inputflag"] = base.PageParams.GetValue<string>("type",""); ;
+            // "notre", "inputflag" and "type" all go to the dialog before it opens.
+            action.PageParams = data;
             action.PageParams["type"] = this.Form.type.Value;
             action.ExecuteModal();
-            // PageParams are replaced after ExecuteModal, so the "type" set just before it goes to
-            // the dialog, while "notre" and "inputflag" come in only after it opens.
-            action.PageParams = data;
             action.Form.Ok += (sender1, e1) =>
             {
                 IHashObject datas = action.Form.SaveData();
