@@ -34,7 +34,9 @@ namespace CarpaClient.Account
         #region  自定义事件
         public void doConfirm(object sender, EventArgs e)
         {
-            var data = Form.SaveData(false,true);
+            // The form's own data, so ntype and cfullname set below also reach a report that
+            // reads this form's data on Ok (notre 1).
+            var data = Form.SaveData(false);
 
             if (Convert.ToBoolean(Form.all.IsChecked))
             {
