@@ -29,10 +29,10 @@ namespace CarpaClient.Auditing
 
         public void doGridRowMouseHover( object sender , DataGridRowMouseEnterEventArgs e)
         {
-            object rowdata = Form.grid.SelectedRowData ;
-            // The hover hint is taken from the selected row, not the row under the pointer, and it
-            // assumes the selected row exists and has a "reasonall" value.
-            e.Hint = (rowdata as IDictionary < string , object>)["reasonall"].ToString() ;
+            object rowdata = e.RowData ;
+            // The hover hint is the audit reasons of the row under the pointer; a row without
+            // reasons ("reasonall" missing or null) gets no hint.
+            e.Hint = (rowdata as IHashObject).GetValue<string>("reasonall") ;
         }
         
         public void doClose(object sender, EventArgs e)
