@@ -4,6 +4,7 @@
   <TextLabel Name="typePath" />
   <XWGrid Name="grid">
     <Column DataField="deleted" />
+    <Column DataField="atid" />
   </XWGrid>
   <ReportAction Name="AssetBusinessType" />
   <Button Name="btnStypeChange" Text="状态改变 事件" />

@@ -42,6 +42,8 @@ namespace CarpaClient.Base {
 			// editing proceeds.
 			this.grid.CellBeginEdit += new System.EventHandler<Galbenia.Windows.Controls.DataGridCellBeginEditEventArgs>(action.doCellBeginEdit);
 			this.grid.RowRendering += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowRenderingEventArgs>(action.doRowRendering);
+			// A new template marks its row changed (ischange), which the save reads.
+			this.grid.Columns["atid"].Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doTempletChange);
 			this.btnStypeChange.Click += new System.EventHandler(action.doStypeChange);
 			this.btnView.Click += new System.EventHandler(action.doView);
 			this.btnSave.Click += new System.EventHandler(action.doSave);
