@@ -37,11 +37,12 @@ namespace CarpaClient.Base
             else if (this.Form.check.IsChecked) tmpMehod["status"] = 2;
             else if (this.Form.handle.IsChecked) tmpMehod["status"] = 3;
 
-            // When called as a condition dialog ("notre" = 1), the form closes with Ok so the
-            // caller reads the data itself. Otherwise a new check list screen opens with these
-            // conditions.
+            // When called as a condition dialog ("notre" = 1), these conditions, status included,
+            // become the form's data and the form closes with Ok, so the caller reads them from
+            // it. Otherwise a new check list screen opens with these conditions.
             if (this.PageParams.GetValue<int>("notre") == 1)
             {
+                this.Form.DataSource = tmpMehod;
                 this.Form.DoOk();
                 return;
             }
