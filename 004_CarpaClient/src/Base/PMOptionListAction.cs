@@ -31,9 +31,9 @@ namespace CarpaClient.Base
 		{
 			base.Initialize();
 
-			// All detail lines are loaded once here; later row changes only filter this list and
-			// do not ask the server again.
-			dsDetailList = base.Form.gridDetail.SaveData();
+			// All detail lines come with the page's server data (pmdetaillist); row changes only
+			// filter this list and do not ask the server again.
+			dsDetailList = ServerContext["pmdetaillist"] as IList;
 			InitailDetailGrid();
 		}
 
@@ -131,6 +131,8 @@ namespace CarpaClient.Base
 
 		internal void PMSelectionChanged(object sender, EventArgs e)
 		{
+			// A refresh after an add or edit brings the detail lines anew.
+			dsDetailList = ServerContext["pmdetaillist"] as IList;
 			InitailDetailGrid();
 		}
 
