@@ -161,11 +161,10 @@ namespace CarpaClient.Base {
         }
 
         /// <summary>
-        /// Restore flow: message polling stops first and is restarted on cancel or on any failure
-        /// code; on success the user is logged out, so polling is left stopped.
+        /// Restore flow: message polling stops once the checks pass and is restarted on cancel or
+        /// on any failure code; on success the user is logged out, so polling is left stopped.
         /// </summary>
         internal void DoReStore(object sender, EventArgs e) {
-            AppUtilsClient.Msg.Stop();
             // Index -1 and null row data are checked separately; both must pass before the row is
             // read below.
             UIUtils.CheckError(this.Form.Grid.SelectedRowIndex == -1, "请选择还原的数据文件！");
@@ -176,6 +175,7 @@ namespace CarpaClient.Base {
             UIUtils.CheckError(string.IsNullOrEmpty(filePath), "请选择还原的数据文件！");
             // An empty database name stops the restore before the confirm dialog is shown.
             UIUtils.CheckError(UserInfo.DataBase == "", "还原数据库不能为空！");
+            AppUtilsClient.Msg.Stop();
 
             GraspMessageBox.Confirm("数据还原会强制断开连接,执行数据还原前请通知其他用户退出账套，以免引起数据错误！",
             "提示", doOk => {
