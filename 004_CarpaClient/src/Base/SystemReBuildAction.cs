@@ -70,6 +70,9 @@ namespace CarpaClient.Base
 			
 			Service.SystemReBuild(tempData, delegate(IHashObject reNet)
 			{              
+				// Buttons are re-enabled only when the rebuild has answered.
+				Form.SysOk.IsEnabled = true;
+				Form.SysCancel.IsEnabled = true;
 				// The home page is refreshed whatever the result.
 				TradeversionManager.RefreshHomePage();
                 if (reNet.GetValue<int>("result") == 0)
@@ -86,10 +89,6 @@ namespace CarpaClient.Base
 						reNet.GetValue<int>("result") != 0, "系统重建不能完成，请恢复账套！");
 				}
             });
-                // Buttons are re-enabled right after the request is sent, not when it completes,
-                // since the service call returns through its callback.
-                Form.SysOk.IsEnabled = true;
-                Form.SysCancel.IsEnabled = true;
 		}
 		#endregion
 	}
