@@ -68,6 +68,13 @@ namespace CarpaClient.Base
 			tempData.SetValue("aqprice",Form.AQPriceBill_Box.SelectedIndex );
 			tempData.SetValue("applygoods",Form.ApplyGoods_Box.SelectedIndex );
 			
+			// A failed request gives the buttons back too, then reports its error.
+			Service.FailedCallback = delegate(System.Exception e)
+			{
+				Form.SysOk.IsEnabled = true;
+				Form.SysCancel.IsEnabled = true;
+				Galbenia.Windows.Common.UIUtils.CheckError(true, e.Message);
+			};
 			Service.SystemReBuild(tempData, delegate(IHashObject reNet)
 			{              
 				// Buttons are re-enabled only when the rebuild has answered.
