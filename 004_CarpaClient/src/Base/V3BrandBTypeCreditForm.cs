@@ -23,6 +23,7 @@ namespace CarpaClient.Base {
 			this.Lanvato = base.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Lanvato");
 			btnRefresh = base.GetControl<Galbenia.Windows.Controls.Button>("btnRefresh");
 			grid = base.GetControl<Galbenia.Windows.Controls.XWGrid>("grid");
+			Galbenia.Windows.Controls.XWNumberColumn __卍grid卍xWNumberColumn1 = base.GetControl<Galbenia.Windows.Controls.XWNumberColumn>("__卍grid卍xWNumberColumn1");
 			btypecredit = base.GetControl<Galbenia.Windows.Controls.ReportAction>("btypecredit");
 			hspcer = base.GetControl<Galbenia.Windows.Controls.HSpacer>("hspcer");
 			btnModify = base.GetControl<Galbenia.Windows.Controls.Button>("btnModify");
@@ -34,6 +35,7 @@ namespace CarpaClient.Base {
 			btnRefresh.Click += action.doRefre;
 			// Lets the action decide, per cell, whether editing may begin in the credit grid.
 			grid.CellBeginEdit += action.doCellBeginEdit;
+			__卍grid卍xWNumberColumn1.Change += action.doCellChange;
 			btnModify.Click += action.doModify;
 			btnImport.Click += action.doImport;
 		}
