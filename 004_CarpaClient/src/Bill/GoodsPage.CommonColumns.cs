@@ -132,15 +132,15 @@ namespace CarpaClient.Bill
                                                 , bool isVisible = true
                                                 , bool isReadOnly = true)
             {
-                // The cost amount takes its decimals from DitQty and sets no SummaryKind, so its
-                // footer has no sum, unlike the other amount columns.
+                // The cost amount uses the amount decimals with a footer sum, like the other amount
+                // columns.
                 Column column = new XWNumberColumn()
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClient.DitDefInfo.DitQty,
+                    DecimalScale = CarpaClient.DitDefInfo.DitTotal,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
-
+                    SummaryKind = ColumnSummaryKind.Sum,
                     Width = new DataGridLength(100),
                     TypeName = "total",
                     MaxValue = 1000000000,
