@@ -91,10 +91,6 @@ namespace CarpaClient.Bill {
 				// the double-click.
 				action.Form.Ok += (sender1, e1) => {
 					IHashObject rowData = selectRowData;
-					rowData["pgdetail"] = action.pgDetailStr;
-					rowData["pgholinqty"] = action.Form.PgQty.Text;
-					rowData["pgholqty"] = action.Form.HolQty.Value;
-					rowData["pgdetailstr"] = action.returnValue;
 					decimal qty = System.Convert.ToDecimal(action.Form.Qty.Text);
 
 					// Retail amount is popup quantity times retail price, with an empty price
@@ -102,8 +98,8 @@ namespace CarpaClient.Bill {
 					// over the 1,000,000,000 limit and rejects the change.
 					decimal retailMoney = qty * (CustomString.Empty(rowData.GetValue<string>("retailprice", string.Empty)) ? 0 : rowData.GetValue<decimal>("retailprice", 0));
 					if (retailMoney > 1000000000) {
-						// The check runs before the popup quantity is written, so the row keeps
-						// its old qty here; detail fields set above stay updated.
+						// The check runs before the popup's quantity and piece details are
+						// written, so the row keeps its old values here.
 						rowData["qty"] = selectRowData.GetValue<decimal>("qty", 0);
 						grid.ModifySelectedRowData(rowData);
 						GraspMessageBox.Show("运算结果零售金额列超过允许的值，系统将自动还原为修改前的值!");
@@ -122,8 +118,12 @@ namespace CarpaClient.Bill {
 						GoodsPageAction.GoodsBill.gridChangeStatus = false;
 						return;
 					}
-					// The new quantity is committed only after both amount checks pass, and
-					// RowComput then recalculates the dependent columns from qty.
+					// The piece details and the new quantity are committed only after both amount
+					// checks pass, and RowComput then recalculates the dependent columns from qty.
+					rowData["pgdetail"] = action.pgDetailStr;
+					rowData["pgholinqty"] = action.Form.PgQty.Text;
+					rowData["pgholqty"] = action.Form.HolQty.Value;
+					rowData["pgdetailstr"] = action.returnValue;
 					rowData["qty"] = action.Form.Qty.Text;
 					ClientBillUtils.RowComput(rowData, "qty");
 					grid.ModifySelectedRowData(rowData);

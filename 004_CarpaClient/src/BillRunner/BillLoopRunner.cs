@@ -698,16 +698,13 @@ namespace CarpaClient.BillRunner
 
                 var rho = rowData;
                 rowIndex = grid.SelectedRowIndex;
-                rho["pgdetail"] = serialNoAddPage.pgDetailStr;
-                rho["pgholinqty"] = ((LabelBase)serialNoAddPage.Form.PgQty).Text;
-                rho["pgholqty"] = ((EditControl)serialNoAddPage.Form.HolQty).Value;
-                rho["pgdetailstr"] = serialNoAddPage.returnValue;
 
                 decimal qty = FormatData.FormatQty(Convert.ToDecimal(((LabelBase)serialNoAddPage.Form.Qty).Text));
                 decimal money = qty * (CustomString.Empty(rho.GetValue<string>("retailprice", string.Empty)) ? 0 : rho.GetValue<decimal>("retailprice", 0));
                 decimal amount = qty * (CustomString.Empty(rho.GetValue<string>("price", string.Empty)) ? 0 : rho.GetValue<decimal>("price", 0));
                 // The retail amount is checked first, then the price amount. Either one above
-                // 1,000,000,000 reverts the row.
+                // 1,000,000,000 keeps the row as it was; the piece details are written only with
+                // the accepted quantity.
                 if (money > 1000000000)
                 {
                     rho["qty"] = rowData.GetValue<decimal>("qty", 0);
@@ -725,6 +722,10 @@ namespace CarpaClient.BillRunner
                 }
                 else
                 {
+                    rho["pgdetail"] = serialNoAddPage.pgDetailStr;
+                    rho["pgholinqty"] = ((LabelBase)serialNoAddPage.Form.PgQty).Text;
+                    rho["pgholqty"] = ((EditControl)serialNoAddPage.Form.HolQty).Value;
+                    rho["pgdetailstr"] = serialNoAddPage.returnValue;
                     rho["qty"] = qty;
                     // pookrk is computed from the total first and then from the quantity. Both
                     // computations run in that order.
