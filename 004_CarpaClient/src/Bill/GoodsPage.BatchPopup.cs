@@ -167,14 +167,15 @@ namespace CarpaClient.Bill
             }
             #region 根据商品类型判断保质期 商品合并方式 直接净销单商品
             // For batch-tracked goods in mode "S", the next location is started from
-            // ShowBathPtype, after a batch is chosen, instead of from the line below.
+            // ShowBathPtype, after a batch is chosen, instead of from the line below; the
+            // HAPPEN_SALE_BILL_AF bill shows no batch window and goes on from the line below.
             if (TradeversionManager.GetPgCMode(VchModel.VchType, grid.Name, Action.cmode) == "S" && (CostModel)AppUtilsClient.GetCostModel(rowData.GetValue("ptypeid", string.Empty)) == CostModel.Other)
             {
                 if (VchModel.VchType != VchType.HAPPEN_SALE_BILL_AF)
                 {
                     ShowBathPtype(gridOldList, selectKwtypeList, index, grid, rowData, rowindex);
+                    return;
                 }
-                return;
             }
             #endregion
             LoopKwtypeList(gridOldList, selectKwtypeList, index + 1);
