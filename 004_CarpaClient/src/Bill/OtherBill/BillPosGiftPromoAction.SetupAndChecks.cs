@@ -46,10 +46,10 @@ namespace CarpaClient.Bill.OtherBill
 		{
 			CheckRoleData();
 
-			if (this.billOpenState == BillOpenState.Add)
+			if (this.vchcode != 0)
 			{
-				// Only new bills are blocked when their promotion goods are already used in a
-				// bill.
+				// A saved bill (one with a vchcode) cannot be changed once its promotion goods are
+				// used in a bill.
 				UIUtils.CheckError(Service.IsExistPromoPtypeInBill(this.vchcode), "促销商品已被使用，不能修改该促销单！");
 			}
 
