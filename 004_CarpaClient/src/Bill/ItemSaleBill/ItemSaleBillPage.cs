@@ -1449,7 +1449,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             detail["kwtypeid"] = oldData.GetValue<string>("kwtypeid", string.Empty);
             detail["qty"] = FormatData.FormatQty(qty);
             detail["assqty"] = FormatData.FormatQty(oldData.GetValue<decimal>("qty", 0));
-            detail["costtotal"] = FormatData.FormatQty(oldData.GetValue<decimal>("costtotal", 0));
+            detail["costtotal"] = FormatData.FormatTotal(oldData.GetValue<decimal>("costtotal", 0));
             detail["costprice"] = FormatData.FormatPrice(oldData.GetValue<decimal>("costprice", 0));
             detail["price"] = FormatData.FormatPrice(CarpaClient.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("price"), 0), oldData.GetValue<decimal>("urate", 0)));
             detail["assprice"] = oldData.GetValue<decimal>(VchColConGetFeild("price"), 0);
